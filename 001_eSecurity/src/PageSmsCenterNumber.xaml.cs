@@ -4,13 +4,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using GaldaDex.IntelliControl.BusinessLogic;
 using GaldaDex.IntelliControl.Entities.Enum;
-using GaldaDex.IntelliControl.Entities.GetDataObject;
 using GaldaDex.IntelliControl.Standard;
 using GaldaDex.IntelliControl.Utilities;
 using eSecurity.ViewModel;
 using System.IO.Ports;
 using eSecurity.Dialog;
-using GaldaDex.IntelliControl.Standard.Enum;
 using System.Windows.Threading;
 using eSecurity.res;
 

@@ -270,4 +270,29 @@ namespace GaldaDex.IntelliControl.Entities {
             }
         }
     }
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.225")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.galdadex.com")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.galdadex.com", IsNullable=false)]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class SensorDef {
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public int id {
+            get;
+            set;
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string name {
+            get;
+            set;
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string addr {
+            get;
+            set;
+        }
+    }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;//压缩文件的命名空间
 
 namespace GaldaDex.IntelliControl.Utilities
