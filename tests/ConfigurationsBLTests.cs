@@ -78,19 +78,29 @@ namespace eSecurity.Tests
 
         public SerialDeviceFixture()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            Port = Path.Combine(dir, "port");
-            string deviceEnd = Path.Combine(dir, "device");
-            socat = Process.Start("socat", string.Format("pty,raw,echo=0,link={0} pty,raw,echo=0,link={1}", deviceEnd, Port));
-            for (int i = 0; i < 100 && !(File.Exists(Port) && File.Exists(deviceEnd)); i++)
-                Thread.Sleep(50);
+            string deviceEnd;
+            socat = StartPtyPair(out deviceEnd, out Port);
             ProcessStartInfo start = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SerialDevice.exe") + " " + deviceEnd);
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             device = Process.Start(start);
             device.OutputDataReceived += (s, e) => { lock (output) output.WriteLine(e.Data); };
             device.BeginOutputReadLine();
+        }
+
+        /// <summary>
+        /// A socat pty pair; nothing answers on either end until a device is started on one.
+        /// </summary>
+        public static Process StartPtyPair(out string deviceEnd, out string port)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            port = Path.Combine(dir, "port");
+            deviceEnd = Path.Combine(dir, "device");
+            Process socat = Process.Start("socat", string.Format("pty,raw,echo=0,link={0} pty,raw,echo=0,link={1}", deviceEnd, port));
+            for (int i = 0; i < 100 && !(File.Exists(port) && File.Exists(deviceEnd)); i++)
+                Thread.Sleep(50);
+            return socat;
         }
 
         public string Output
@@ -127,6 +137,15 @@ namespace eSecurity.Tests
         public void DeviceRefusesNumber()
         {
             Assert.False(ConfigurationsBL.GetInstance(device.Port).WriteMessageCenter("12a4"));
+        }
+
+        [Fact]
+        public void NoAnswer_Throws()
+        {
+            string deviceEnd, port;
+            Process socat = SerialDeviceFixture.StartPtyPair(out deviceEnd, out port);
+            Assert.Throws<TimeoutException>(() => ConfigurationsBL.GetInstance(port).WriteMessageCenter("+8613800311500"));
+            socat.Kill();
         }
     }
 }
