@@ -87,6 +87,14 @@ namespace eSecurity.Tests
             Assert.Equal(new byte[] { 0xAA, 0x01, 0x00, 0x02, 0x65, 0x0B, 0x0A, 0xBC, 0x53 }, frame);
         }
 
+        // A code above 0xFF takes two bytes: header 02 00 01 has CRC 0xD1; body 01 2C 01 has CRC 0x3E.
+        [Fact]
+        public void TwoByteCommandCode_FrameByteByByte()
+        {
+            byte[] frame = new ConfigNewCommandBuilder().BuildBytesCommand(0x12C, "01");
+            Assert.Equal(new byte[] { 0xAA, 0x02, 0x00, 0x01, 0xD1, 0x01, 0x2C, 0x01, 0x3E }, frame);
+        }
+
         // Header 03 00 01 has CRC 0xBA; body 00 01 02 05 has CRC 0x5A.
         [Fact]
         public void SeveralCommandCodes_FrameByteByByte()

@@ -125,7 +125,7 @@ namespace GaldaDex.IntelliControl.Standard
 
             // The body CRC below covers the command code and the data together, so it must be
             // taken after both are substituted.
-            string BodyContent = this.bodyContentFormat.Replace("@Command", string.Format("{0:X2}", CommdFlag));
+            string BodyContent = this.bodyContentFormat.Replace("@Command", string.Format(CommdFlag <= 0xFF ? "{0:X2}" : "{0:X4}", CommdFlag));
             BodyContent = BodyContent.Replace("@Data", Data);
             int BodyCRC = Utilities.CrcCheck.CheckOutCRC(BodyContent);
 
