@@ -6,7 +6,8 @@ SqlClient sends for DBOperatorSQLServer: pre-login (no encryption) and login; SQ
 their result sets and row counts; transaction-manager requests (begin, commit, rollback); RPC
 calls of sp_executesql with parameters and of stored procedures by name (a batch
 `CREATE PROCEDURE name AS body` stores the body; a call runs it with the parameters bound by
-name). SQLite's errors go back as TDS error tokens.
+name; a parameter name given twice is refused, as SQL Server does). SQLite's errors go back as
+TDS error tokens.
 
 Usage: python3 tds_server.py PORT
 """
@@ -244,6 +245,11 @@ class Handler(socketserver.BaseRequestHandler):
             pname = r.b_varchar()
             r.take(1)  # status flags
             values.append((pname.lstrip("@"), r.param_value()))
+        names = [pname for pname, _ in values]
+        for pname in names:
+            if pname and names.count(pname) > 1:
+                return error_token("Parameter '@%s' was supplied multiple times." % pname) + \
+                    done(DONEPROC, DONE_ERROR)
         if name == "sp_executesql":
             sql, params = values[0][1], dict(values[2:])
         else:

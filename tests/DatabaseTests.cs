@@ -136,6 +136,13 @@ namespace eSecurity.Tests
             DataTable found = db.OpenStoredProcedure("find_person", new SqlParameter("@id", 5)).Tables[0];
             Assert.Equal("张三", found.Rows[0]["name"]);
             Assert.Throws<SqlException>(() => db.ExecuteStoredProcedure("missing"));
+
+            // A failed call leaves none of its parameters for the next one.
+            Assert.Throws<SqlException>(() => db.ExecuteStoredProcedure("missing", new SqlParameter("@id", 6)));
+            Assert.Equal(1, db.ExecuteStoredProcedure("add_person",
+                new SqlParameter("@name", "李四"), new SqlParameter("@id", 6)));
+            Assert.Throws<SqlException>(() => db.OpenStoredProcedure("missing", new SqlParameter("@id", 6)));
+            Assert.Equal("李四", db.OpenStoredProcedure("find_person", new SqlParameter("@id", 6)).Tables[0].Rows[0]["name"]);
         }
 
         [Fact]

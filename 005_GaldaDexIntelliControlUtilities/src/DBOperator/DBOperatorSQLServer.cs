@@ -99,13 +99,15 @@ namespace GaldaDex.IntelliControl.Utilities.DBOperator
                     }
                 }
                 rows = sqlComm.ExecuteNonQuery();
-                // Parameters are cleared only on success; after an exception they remain on the
-                // shared command for the next call.
-                sqlComm.Parameters.Clear();
             }
             catch (SqlException e)
             {
                 throw e;
+            }
+            finally
+            {
+                // Cleared on every path, so that no parameter stays on the shared command.
+                sqlComm.Parameters.Clear();
             }
             return rows;
         }
@@ -136,19 +138,21 @@ namespace GaldaDex.IntelliControl.Utilities.DBOperator
                         object[] param = parameters[i] as object[];
                         SqlParameter sp = new SqlParameter(param[0] as string, SqlDbType.Image);
                         System.Drawing.Image img = param[1] as System.Drawing.Image;
-                        // Returns -1 without running the SQL, but parameters added earlier in this
-                        // call stay on the command.
+                        // Returns -1 without running the SQL.
                         if (img == null) return -1;
                         sp.Value = ImageToByteArray(img);
                         sqlComm.Parameters.Add(sp);
                     }
                 }
                 rows = sqlComm.ExecuteNonQuery();
-                sqlComm.Parameters.Clear();
             }
             catch (SqlException e)
             {
                 throw e;
+            }
+            finally
+            {
+                sqlComm.Parameters.Clear();
             }
             return rows;
         }
@@ -171,11 +175,14 @@ namespace GaldaDex.IntelliControl.Utilities.DBOperator
                 SqlDataAdapter adapter = new SqlDataAdapter(sqlComm);
                 adapter.Fill(ds);
                 adapter.Dispose();
-                sqlComm.Parameters.Clear();
             }
             catch (SqlException e)
             {
                 throw e;
+            }
+            finally
+            {
+                sqlComm.Parameters.Clear();
             }
             return ds;
         }
