@@ -81,6 +81,10 @@ namespace eSecurity.Tests
             string zip = Path.Combine(dir, "f.zip"), outDir = Path.Combine(dir, "out");
 
             Zip.ZipFile(Path.Combine(dir, "in"), zip);
+            using (var archive = new ICSharpCode.SharpZipLib.Zip.ZipFile(zip))
+            {
+                Assert.Equal(new[] { "a.txt", "b.bin" }, archive.Cast<ZipEntry>().Select(e => e.Name).OrderBy(n => n));
+            }
             Zip.UnZipFile(zip, outDir);
 
             Assert.Equal(new[] { "a.txt", "b.bin" }, Directory.GetFiles(outDir).Select(Path.GetFileName).OrderBy(n => n));

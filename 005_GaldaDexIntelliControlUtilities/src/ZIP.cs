@@ -99,7 +99,7 @@ namespace GaldaDex.IntelliControl.Utilities
                 byte[] buffer = new byte[fs.Length];
                 fs.Read(buffer, 0, buffer.Length);
                 //实例化 Zip 归档 (.zip) 文件内的文件
-                ZipEntry entry = new ZipEntry(file);
+                ZipEntry entry = new ZipEntry(Path.GetFileName(file));
                 entry.DateTime = DateTime.Now;
                 // Size and Crc are set before PutNextEntry so that they are written into the entry
                 // header.
