@@ -35,6 +35,13 @@ namespace eSecurity.Tests
             Button button = new Button { Text = "OK" };
             Assert.Contains(".Text = \"OK\";", CodeDomSerializationHelper.GetCode(button));
             Assert.Equal("OK", button.Text);
+
+            // A component of another container goes back to it, under its name.
+            var container = new System.ComponentModel.Container();
+            container.Add(button, "okButton");
+            CodeDomSerializationHelper.GetCode(button);
+            Assert.Same(container, button.Site.Container);
+            Assert.Equal("okButton", button.Site.Name);
         }
 
         [Fact]

@@ -202,10 +202,18 @@ namespace GaldaDex.IntelliControl.Utilities
 					{
 						System.Reflection.AssemblyName name2 = array[i];
 						// References are matched by full name, so an assembly already searched is
-						// not loaded again; Assembly.Load throws if a reference cannot be found.
+						// not loaded again; a reference that can't be loaded is passed over.
 						if (!dictionary.ContainsValue(name2.FullName))
 						{
-							System.Reflection.Assembly assembly4 = System.Reflection.Assembly.Load(name2);
+							System.Reflection.Assembly assembly4;
+							try
+							{
+								assembly4 = System.Reflection.Assembly.Load(name2);
+							}
+							catch (IOException)
+							{
+								continue;
+							}
 							if (!dictionary.ContainsKey(assembly4))
 							{
 								dictionary.Add(assembly4, assembly4.FullName);
@@ -345,15 +353,21 @@ namespace GaldaDex.IntelliControl.Utilities
 					serviceContainer.AddService(typeof(ITypeDescriptorFilterService), new CodeDomSerializationHelper.DefaultTypeDescriptorFilterService(typeDescriptorFilterService, component));
 				}
 			}
-			// The filter is restored only when CloneObject returns; an exception here leaves the
-			// wrapper in place.
-			IComponent result = CodeDomSerializationHelper.CloneObject(component) as IComponent;
-			if (serviceContainer != null)
+			IComponent result;
+			try
 			{
-				serviceContainer.RemoveService(typeof(ITypeDescriptorFilterService));
-				if (typeDescriptorFilterService != null)
+				result = CodeDomSerializationHelper.CloneObject(component) as IComponent;
+			}
+			finally
+			{
+				// The filter is restored whether or not CloneObject throws.
+				if (serviceContainer != null)
 				{
-					serviceContainer.AddService(typeof(ITypeDescriptorFilterService), typeDescriptorFilterService);
+					serviceContainer.RemoveService(typeof(ITypeDescriptorFilterService));
+					if (typeDescriptorFilterService != null)
+					{
+						serviceContainer.AddService(typeof(ITypeDescriptorFilterService), typeDescriptorFilterService);
+					}
 				}
 			}
 			return result;
@@ -386,13 +400,19 @@ namespace GaldaDex.IntelliControl.Utilities
 					serviceContainer.AddService(typeof(ITypeDescriptorFilterService), new CodeDomSerializationHelper.DefaultTypeDescriptorFilterService(typeDescriptorFilterService, component));
 				}
 			}
-			CodeDomSerializationHelper.SaveObject(component, stream);
-			if (serviceContainer != null)
+			try
 			{
-				serviceContainer.RemoveService(typeof(ITypeDescriptorFilterService));
-				if (typeDescriptorFilterService != null)
+				CodeDomSerializationHelper.SaveObject(component, stream);
+			}
+			finally
+			{
+				if (serviceContainer != null)
 				{
-					serviceContainer.AddService(typeof(ITypeDescriptorFilterService), typeDescriptorFilterService);
+					serviceContainer.RemoveService(typeof(ITypeDescriptorFilterService));
+					if (typeDescriptorFilterService != null)
+					{
+						serviceContainer.AddService(typeof(ITypeDescriptorFilterService), typeDescriptorFilterService);
+					}
 				}
 			}
 		}
@@ -436,7 +456,6 @@ namespace GaldaDex.IntelliControl.Utilities
 			{
 				throw new ArgumentNullException();
 			}
-			// This surface is not disposed, unlike the ones in the other methods.
 			DesignSurface designSurface = new DesignSurface();
 			designSurface.BeginLoad(new CodeDomSerializationHelper.DefaultCodeDomDesignerLoader());
 			ComponentSerializationService componentSerializationService = designSurface.GetService(typeof(ComponentSerializationService)) as ComponentSerializationService;
@@ -457,6 +476,8 @@ namespace GaldaDex.IntelliControl.Utilities
 			{
 				result = null;
 			}
+			// The components are out of its container, so disposing the surface disposes none.
+			designSurface.Dispose();
 			return result;
 		}
 		public static void SaveObject(object value, Stream stream)
@@ -523,11 +544,16 @@ namespace GaldaDex.IntelliControl.Utilities
 				// Requesting the service makes the surface create the serializer before the
 				// component is added.
 				designSurface.GetService(typeof(ComponentSerializationService));
+				ISite site = component.Site;
 				CodeDomSerializationHelper.AddToSurface(designSurface, component, true);
 				string text = defaultCodeDomDesignerLoader.GenerateCode(codeDomProvider);
 				// The component is taken out before the surface is disposed so it outlives the
-				// call.
+				// call, and goes back to the container that the surface took it from.
 				designSurface.ComponentContainer.Remove(component);
+				if (site != null)
+				{
+					site.Container.Add(component, site.Name);
+				}
 				result = text;
 			}
 			return result;
