@@ -384,7 +384,12 @@ namespace eSecurity
 
                     #region DB
                     // Delete the stored entry before RemoveAt, because this call is given the
-                    // object that currently sits at index.
+                    // object that currently sits at index. A row past the end of the list gets
+                    // blank entries up to it first.
+                    while (autoreportDefs.Count <= index)
+                    {
+                        autoreportDefs.Add(new AutoReportDef());
+                    }
                     configBL.DeleteAutoReportDef(autoreportDefs[index]);
                     autoreportDefs.RemoveAt(index);
                     // A blank entry is appended so the list keeps its length and row Tags 0..2
@@ -462,6 +467,11 @@ namespace eSecurity
                             {
                                 ras.SetEditState(!ras.IsEditState);
                                 isInEdit = false;
+                                // A row past the end of the list gets blank entries up to it.
+                                while (autoreportDefs.Count <= index)
+                                {
+                                    autoreportDefs.Add(new AutoReportDef());
+                                }
                                 // The id is the 1-based row position, for example row Tag 2 gets
                                 // id 3.
                                 autoreportDefs[index].id = index + 1;

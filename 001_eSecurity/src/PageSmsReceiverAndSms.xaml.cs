@@ -293,6 +293,12 @@ namespace eSecurity
                     }
                     snd.SetVisible(false);
                     snd.SetEditState(false);
+                    // Before any row is counted the first row shows all the same, so deleting it
+                    // deletes the only row.
+                    if (Theindex == 0)
+                    {
+                        Theindex = 1;
+                    }
                     if (Theindex == 10)
                     {
                         picbxAdd.Visibility = Visibility.Visible;
@@ -314,7 +320,12 @@ namespace eSecurity
                     receiverList[Theindex - 1].SendCount = "1";
                     // Removes the entry from storage, then keeps receiverDefs the same length by
                     // appending an empty ReceiverDef. Slot Tags index this list directly, so its
-                    // positions must not shift out of step with the rows.
+                    // positions must not shift out of step with the rows. A slot past the end of
+                    // the list gets blank entries up to it first.
+                    while (receiverDefs.Count <= iTag)
+                    {
+                        receiverDefs.Add(new ReceiverDef());
+                    }
                     configBL.DeleteReceiverDef(receiverDefs[iTag]);
                     receiverDefs.RemoveAt(iTag);
                     ReceiverDef receiverDef = new ReceiverDef();
@@ -402,8 +413,12 @@ namespace eSecurity
                     }
                     snd.SetEditState(!snd.IsEditState);
                     isInEdit = false;
-                    // Writes into receiverDefs[iTag], so receiverDefs must already hold an entry
-                    // for every visible slot. The id is one-based: slot 0 is stored with id 1.
+                    // Writes into receiverDefs[iTag]; a slot past the end of the list gets blank
+                    // entries up to it first. The id is one-based: slot 0 is stored with id 1.
+                    while (receiverDefs.Count <= iTag)
+                    {
+                        receiverDefs.Add(new ReceiverDef());
+                    }
                     receiverDefs[iTag].id = iTag + 1;
                     receiverDefs[iTag].phonenumber = snd.ReceiverNo.Trim();
                     receiverDefs[iTag].name = snd.ReceiverName.Trim();
