@@ -94,8 +94,9 @@ namespace eSecurity
                     //新增的字符只能是	+ 或者 0~9的数字
                     double num = 0;
                     // Whole-text check: "+86..." parses as a number, while a lone "+" does not, so
-                    // it is allowed separately. A rejected insert is removed again.
-                    if (!double.TryParse(tb.Text, out num) && !tb.Text.Equals("+"))
+                    // it is allowed separately. The pattern keeps out what else a number may hold
+                    // (a minus, an exponent, separators, spaces). A rejected insert is removed again.
+                    if ((!double.TryParse(tb.Text, out num) || !System.Text.RegularExpressions.Regex.IsMatch(tb.Text, @"^\+?[0-9]+$")) && !tb.Text.Equals("+"))
                     {
                         this.tbSmsCenterNum.Text = this.tbSmsCenterNum.Text.Remove(offset, changes[0].AddedLength);
                         // Puts the caret back at the insert position after Text is reassigned.
