@@ -36,36 +36,40 @@ namespace GaldaDex.IntelliControl.Utilities
                 Directory.CreateDirectory(Path.GetDirectoryName(outFolderName));
             }
             ZipEntry entry;//表示 Zip 归档内的单个文件
-            ZipInputStream inFile = new ZipInputStream(File.OpenRead(inputFileName));
-            while ((entry = inFile.GetNextEntry()) != null)
+            using (ZipInputStream inFile = new ZipInputStream(File.OpenRead(inputFileName)))
             {
-                // Only the file name of each entry is kept, so folder structure is flattened and
-                // entries with the same name in different folders overwrite each other.
-                string fileName = Path.GetFileName(entry.Name);
-                // Directory entries have an empty file name and are skipped.
-                if (fileName != String.Empty)
+                while ((entry = inFile.GetNextEntry()) != null)
                 {
-                    FileStream outFile = File.Create(outFolderName + fileName);
-                    int size = 2048;
-                    byte[] data = new byte[2048];
-                    while (true)
+                    // Only the file name of each entry is kept, so folder structure is flattened and
+                    // entries with the same name in different folders overwrite each other.
+                    string fileName = Path.GetFileName(entry.Name);
+                    // Directory entries have an empty file name and are skipped.
+                    if (fileName != String.Empty)
                     {
-                        // Read returns 0 at the end of the current entry, not of the whole
-                        // archive, so the loop ends per entry.
-                        size = inFile.Read(data, 0, data.Length);
-                        if (size > 0)
+                        using (FileStream outFile = File.Create(outFolderName + fileName))
                         {
-                            outFile.Write(data, 0, size);
-                        }
-                        else
-                        {
-                            break;
+                            int size = 2048;
+                            byte[] data = new byte[2048];
+                            while (true)
+                            {
+                                // Read returns 0 at the end of the current entry, not of the whole
+                                // archive, so the loop ends per entry.
+                                size = inFile.Read(data, 0, data.Length);
+                                if (size > 0)
+                                {
+                                    outFile.Write(data, 0, size);
+                                }
+                                else
+                                {
+                                    break;
+                                }
+                            }
+                            outFile.Close();
                         }
                     }
-                    outFile.Close();
                 }
+                inFile.Close();
             }
-            inFile.Close();
         }
         /// <summary>
         ///压缩文件夹中的所有文件(不含子文件夹)
@@ -87,32 +91,36 @@ namespace GaldaDex.IntelliControl.Utilities
             Crc32 crc = new Crc32();
             // Any existing output file has already been deleted, so the archive is always written
             // fresh.
-            ZipOutputStream outFile = new ZipOutputStream(File.Create(outputFileName));
-            //Compression level is from 0 to 9 where 0 - no compression, 9 - best compression but slow.
-            outFile.SetLevel(6);
-            foreach (string file in filenames)
+            using (ZipOutputStream outFile = new ZipOutputStream(File.Create(outputFileName)))
             {
-                //Return a byte array for the file to be zipped.
-                FileStream fs = File.OpenRead(file);
-                // The whole file is loaded into memory, so the size of each file is limited by
-                // available memory and by the maximum array length.
-                byte[] buffer = new byte[fs.Length];
-                fs.Read(buffer, 0, buffer.Length);
-                //实例化 Zip 归档 (.zip) 文件内的文件
-                ZipEntry entry = new ZipEntry(Path.GetFileName(file));
-                entry.DateTime = DateTime.Now;
-                // Size and Crc are set before PutNextEntry so that they are written into the entry
-                // header.
-                entry.Size = fs.Length;
-                fs.Close();
-                crc.Reset();
-                crc.Update(buffer);
-                entry.Crc = crc.Value;
-                outFile.PutNextEntry(entry);
-                outFile.Write(buffer, 0, buffer.Length);
+                //Compression level is from 0 to 9 where 0 - no compression, 9 - best compression but slow.
+                outFile.SetLevel(6);
+                foreach (string file in filenames)
+                {
+                    //Return a byte array for the file to be zipped.
+                    using (FileStream fs = File.OpenRead(file))
+                    {
+                        // The whole file is loaded into memory, so the size of each file is limited by
+                        // available memory and by the maximum array length.
+                        byte[] buffer = new byte[fs.Length];
+                        fs.Read(buffer, 0, buffer.Length);
+                        //实例化 Zip 归档 (.zip) 文件内的文件
+                        ZipEntry entry = new ZipEntry(Path.GetFileName(file));
+                        entry.DateTime = DateTime.Now;
+                        // Size and Crc are set before PutNextEntry so that they are written into the entry
+                        // header.
+                        entry.Size = fs.Length;
+                        fs.Close();
+                        crc.Reset();
+                        crc.Update(buffer);
+                        entry.Crc = crc.Value;
+                        outFile.PutNextEntry(entry);
+                        outFile.Write(buffer, 0, buffer.Length);
+                    }
+                }
+                outFile.Finish();
+                outFile.Close();
             }
-            outFile.Finish();
-            outFile.Close();
         }
         /// <summary>
         /// 文件压缩
@@ -135,48 +143,49 @@ namespace GaldaDex.IntelliControl.Utilities
             }
 
             //创建被压缩的文件
-            FileStream ZipFile = new FileStream(FileToZip, FileMode.Open, FileAccess.Read);
+            using (FileStream ZipFile = new FileStream(FileToZip, FileMode.Open, FileAccess.Read))
             //创建压缩文件
-            ZipOutputStream ZipStream = new ZipOutputStream(File.Create(ZipedFile));
-
-            // The archive always holds a single entry named "ZippedFile", whatever the source file
-            // is called.
-            ZipEntry ZipEntry = new ZipEntry("ZippedFile");
-            ZipStream.PutNextEntry(ZipEntry);
-
-            // SetLevel is called after PutNextEntry, so the level given here may not apply to this
-            // first entry.
-            ZipStream.SetLevel(CompressionLevel);
-
-            // BlockSize must be positive; with 0, Read returns 0 and the loop below never
-            // advances.
-            byte[] buffer = new byte[BlockSize];
-            //通过循环取座文件的所有字节，并通过循环写字节到压缩文件，完成文件的压缩。
-            int sizeRead = ZipFile.Read(buffer, 0, buffer.Length);
-            ZipStream.Write(buffer, 0, sizeRead);
-
-            try
+            using (ZipOutputStream ZipStream = new ZipOutputStream(File.Create(ZipedFile)))
             {
-                // sizeRead counts the bytes read so far; for example, 5000 bytes with a BlockSize
-                // of 2048 take reads of 2048, 2048 and 904.
-                while (sizeRead < ZipFile.Length)
+                // The archive always holds a single entry named "ZippedFile", whatever the source file
+                // is called.
+                ZipEntry ZipEntry = new ZipEntry("ZippedFile");
+                ZipStream.PutNextEntry(ZipEntry);
+
+                // SetLevel is called after PutNextEntry, so the level given here may not apply to this
+                // first entry.
+                ZipStream.SetLevel(CompressionLevel);
+
+                // BlockSize must be positive; with 0, Read returns 0 and the loop below never
+                // advances.
+                byte[] buffer = new byte[BlockSize];
+                //通过循环取座文件的所有字节，并通过循环写字节到压缩文件，完成文件的压缩。
+                int sizeRead = ZipFile.Read(buffer, 0, buffer.Length);
+                ZipStream.Write(buffer, 0, sizeRead);
+
+                try
                 {
-                    int readTemp = ZipFile.Read(buffer, 0, buffer.Length);
-                    ZipStream.Write(buffer, 0, readTemp);
-                    //移动压缩文件末尾字节便于循环写入字节
-                    sizeRead += readTemp;
+                    // sizeRead counts the bytes read so far; for example, 5000 bytes with a BlockSize
+                    // of 2048 take reads of 2048, 2048 and 904.
+                    while (sizeRead < ZipFile.Length)
+                    {
+                        int readTemp = ZipFile.Read(buffer, 0, buffer.Length);
+                        ZipStream.Write(buffer, 0, readTemp);
+                        //移动压缩文件末尾字节便于循环写入字节
+                        sizeRead += readTemp;
+                    }
                 }
-            }
-            catch (Exception ex)
-            {
-                // Rethrowing with "throw ex" resets the stack trace; no resources are closed on
-                // this path.
-                throw ex;
-            }
+                catch (Exception ex)
+                {
+                    // Rethrowing with "throw ex" resets the stack trace; the using blocks close both
+                    // streams on this path.
+                    throw ex;
+                }
 
-            ZipStream.Finish();
-            ZipStream.Close();
-            ZipFile.Close();
+                ZipStream.Finish();
+                ZipStream.Close();
+                ZipFile.Close();
+            }
         }
 
         /// <summary>
