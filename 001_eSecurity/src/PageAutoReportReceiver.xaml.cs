@@ -6,6 +6,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using eSecurity.Control;
 using GaldaDex.IntelliControl.Entities;
+using GaldaDex.IntelliControl.Entities.Enum;
 using GaldaDex.IntelliControl.BusinessLogic;
 using GaldaDex.IntelliControl.Utilities;
 using eSecurity.Dialog;
@@ -355,7 +356,7 @@ namespace eSecurity
                 {
                     FrmMessage msg = new FrmMessage();
                     msg.MessageText = TryFindResource("DeltheMassage").ToString();
-                    msg.MessageType = 1;
+                    msg.MessageType = (int)eDialogType.YESNO;
                     msg.ShowDialog();
                     if (!msg.IsClickYES)
                     {

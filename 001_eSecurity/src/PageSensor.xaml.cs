@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using GaldaDex.IntelliControl.Entities;
+using GaldaDex.IntelliControl.Entities.Enum;
 using GaldaDex.IntelliControl.Utilities;
 using eSecurity.Control;
 using eSecurity.Dialog;
@@ -113,7 +114,7 @@ namespace eSecurity
             Caller caller = (Caller)sender;
             FrmMessage msg = new FrmMessage();
             msg.MessageText = TryFindResource("DeltheMassage").ToString();
-            msg.MessageType = 1;
+            msg.MessageType = (int)eDialogType.YESNO;
             msg.ShowDialog();
             if (!msg.IsClickYES)
             {

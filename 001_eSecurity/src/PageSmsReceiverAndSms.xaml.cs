@@ -6,6 +6,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using GaldaDex.IntelliControl.BusinessLogic;
 using GaldaDex.IntelliControl.Entities;
+using GaldaDex.IntelliControl.Entities.Enum;
 using GaldaDex.IntelliControl.Utilities;
 using eSecurity.Control;
 using eSecurity.Dialog;
@@ -193,7 +194,7 @@ namespace eSecurity
                     (lsbData.Children[i] as ReceiverAndSms).ReceiverNo = receiverDefs[i].phonenumber;
                     (lsbData.Children[i] as ReceiverAndSms).ReceiverName = receiverDefs[i].name;
                     (lsbData.Children[i] as ReceiverAndSms).SMSContent = receiverDefs[i].sms;
-                    (lsbData.Children[i] as ReceiverAndSms).SendCount = Convert.ToInt32(receiverDefs[i].sendcount).ToString();
+                    (lsbData.Children[i] as ReceiverAndSms).SendCount = receiverDefs[i].sendcount.ToString();
                     (lsbData.Children[i] as ReceiverAndSms).SetEditState(false);
                     (lsbData.Children[i] as ReceiverAndSms).IsEditState = false;
                     (lsbData.Children[i] as ReceiverAndSms).Visibility = Visibility.Visible;
@@ -284,7 +285,7 @@ namespace eSecurity
                 {
                     FrmMessage frm = new FrmMessage();
                     frm.MessageText = TryFindResource("DeltheMassage").ToString();
-                    frm.MessageType = 1;
+                    frm.MessageType = (int)eDialogType.YESNO;
                     frm.ShowDialog();
                     // Any answer but yes cancels, and nothing has changed at that point.
                     if (!frm.IsClickYES)

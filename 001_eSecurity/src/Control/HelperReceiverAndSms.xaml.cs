@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
+using GaldaDex.IntelliControl.Entities.Enum;
 
 namespace eSecurity.Control
 {
@@ -53,7 +54,7 @@ namespace eSecurity.Control
         {
             Dialog.FrmMessage m = new Dialog.FrmMessage();
             m.MessageText = this.TryFindResource("DeltheMassage").ToString();
-            m.MessageType = 1;
+            m.MessageType = (int)eDialogType.YESNO;
             m.ShowDialog();
             if (!m.IsClickYES)
                 return;

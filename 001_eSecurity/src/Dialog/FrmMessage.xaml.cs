@@ -1,4 +1,5 @@
 using System.Windows;
+using GaldaDex.IntelliControl.Entities.Enum;
 
 namespace eSecurity.Dialog
 {
@@ -18,16 +19,16 @@ namespace eSecurity.Dialog
         }
 
         /// <summary>
-        /// 1 (eDialogType.YESNO) shows Yes and No; any other value leaves OK alone.
+        /// eDialogType.YESNO shows Yes and No; any other value leaves OK alone.
         /// </summary>
         public int MessageType
         {
             set
             {
-                Visibility yesNo = value == 1 ? Visibility.Visible : Visibility.Collapsed;
+                Visibility yesNo = value == (int)eDialogType.YESNO ? Visibility.Visible : Visibility.Collapsed;
                 btnYes.Visibility = yesNo;
                 btnNo.Visibility = yesNo;
-                btnOK.Visibility = value == 1 ? Visibility.Collapsed : Visibility.Visible;
+                btnOK.Visibility = value == (int)eDialogType.YESNO ? Visibility.Collapsed : Visibility.Visible;
             }
         }
 
